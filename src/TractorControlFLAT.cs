@@ -149,11 +149,11 @@ using System.Collections; public class TractorControlFLAT : MonoBehaviour
 		}
 		 
 		/// <summary>
-		/// Sets the brake but leaves RaceFactor alone, so motor torque keeps being applied.
+		/// Cuts the motor torque and sets the brake.
 		/// </summary>
 		public void onLeave()
 		{
-			 
+			RaceFactor = 0;
 			isbreak = true;
 
 			Debug.Log("break");
