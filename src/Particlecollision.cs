@@ -20,10 +20,12 @@ public class Particlecollision : MonoBehaviour {
 			ParticleSystem system = g.GetComponent<ParticleSystem>();
 			// Each trolley hit shrinks the stream by 0.1; it ends once the size drops below 0.2.
 			system.startSize = system.startSize - 0.1f;
+			Invoke ("stoped", 0.1f);
 
 			if(system.startSize < 0.2)
 			{
 				daany.SetActive (true);
+			CancelInvoke ("stoped");
 			Invoke("release",0f);
 			Object.Destroy(g);
 			}
@@ -31,9 +33,6 @@ public class Particlecollision : MonoBehaviour {
 
 
 
-			// Runs on every hit, so after release the tractor is held kinematic again about 0.1 s
-			// later.
-			Invoke ("stoped", 0.1f);
 		}
 	}
 	public void release()

@@ -27,6 +27,7 @@ namespace UnityEngine {
 	public class MonoBehaviour : Behaviour {
 		internal bool started;
 		public void Invoke (string methodName, float time) { Engine.invokes.Add ((this, methodName, Time.time + time)); }
+		public void CancelInvoke (string methodName) { Engine.invokes.RemoveAll (i => i.script == this && i.method == methodName); }
 		public static void print (object message) { Debug.Log (message); }
 
 		internal void Call (string method, object value = null) {
