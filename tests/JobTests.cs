@@ -29,10 +29,6 @@ public class JobTests {
 		WheelCollider wheel = Get<WheelCollider> ("WheelRL");
 		return (wheel.motorTorque, wheel.brakeTorque);
 	}
-	static void LoadTrolley () {
-		Do ("hit Spout TrolleyFront");
-		for (int i = 0; i < 8; i++) Do ("hit Daany Trolly");
-	}
 
 	[Fact]
 	public void MainMenuDialogsLinksAndPlay () {
@@ -214,7 +210,8 @@ public class JobTests {
 		Program.Open ("trolly");
 		Do ("hit Player_Tractor Light");
 		Assert.False (Shown ("Success"));
-		LoadTrolley ();
+		Do ("hit Spout TrolleyFront");
+		for (int i = 0; i < 8; i++) Do ("hit Daany Trolly");
 		Do ("hit Player_Tractor Light");
 		Assert.True (Shown ("Success"));
 		Assert.Equal (3, PlayerPrefs.GetInt ("levelsCleared", 0));
