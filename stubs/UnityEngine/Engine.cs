@@ -103,15 +103,13 @@ namespace UnityEngine {
 			Application.loadedLevel = Array.IndexOf (levels, name);
 			Application.loadedLevelName = name;
 			build (name);
+			Start ();
 		}
 
 		public static void Frame () {
 			Time.deltaTime = 0.02f * Time.timeScale;
 			Time.time += Time.deltaTime;
-			foreach (MonoBehaviour b in Scripts ().Where (b => !b.started)) {
-				b.started = true;
-				b.Call ("Start");
-			}
+			Start ();
 			foreach (string m in new[] { "FixedUpdate", "Update", "LateUpdate" })
 				if (m != "FixedUpdate" || Time.timeScale > 0)
 					foreach (MonoBehaviour b in Scripts ().Where (b => b.started)) b.Call (m);
@@ -127,6 +125,13 @@ namespace UnityEngine {
 			string scene = pending;
 			pending = null;
 			if (scene != null) Load (scene);
+		}
+
+		static void Start () {
+			foreach (MonoBehaviour b in Scripts ().Where (b => !b.started)) {
+				b.started = true;
+				b.Call ("Start");
+			}
 		}
 
 		static List<MonoBehaviour> Scripts () {
