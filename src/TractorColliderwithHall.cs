@@ -17,8 +17,8 @@ public class TractorColliderwithHall: MonoBehaviour {
 		 if (other.gameObject.tag == "h")
 		 {
 			
-			// Saves the current scene's build index as the highest level cleared.
-			PlayerPrefs.SetInt("levelsCleared",Application.loadedLevel);
+			// Keeps the highest build index cleared; replaying an earlier level does not lower it.
+			PlayerPrefs.SetInt("levelsCleared", Mathf.Max(PlayerPrefs.GetInt("levelsCleared", 0), Application.loadedLevel));
 			
 			 
 			 // Slows the game nearly to a stop; onClick puts the time scale back to 1 before

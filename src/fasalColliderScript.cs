@@ -29,7 +29,7 @@ public class fasalColliderScript : MonoBehaviour
 
 			// Rounds to 99 only at a count of 174 or 175. A count of 176 rounds to 100 and does
 			// not match.
-			if (Mathf.Round (count / 176 * 100) == 99) {
+			if (Mathf.Round (count / 176 * 100) == 99 && !Success.activeSelf) {
 					Invoke ("LoadLevelSpray", 0);
 			}
 		}
@@ -47,7 +47,7 @@ public class fasalColliderScript : MonoBehaviour
 		{
 				// Time stops completely here, and onClick does not restore the time scale.
 				Time.timeScale = 0;
-			PlayerPrefs.SetInt("levelsCleared",Application.loadedLevel);
+			PlayerPrefs.SetInt("levelsCleared", Mathf.Max(PlayerPrefs.GetInt("levelsCleared", 0), Application.loadedLevel));
 				Success.SetActive (true);
 				interactive.SetActive (false);
 			AdsManager.Instance.ShowInterstitial();

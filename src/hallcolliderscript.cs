@@ -28,7 +28,7 @@ public class hallcolliderscript : MonoBehaviour
         tt.text= Mathf.Round (count/176 *100) .ToString()+" % Done !";
 			// Rounds to 85 only at a count of 149 or 150. Skipping past those counts never
 			// triggers success.
-			if (Mathf.Round (count / 176 * 100) == 85) {
+			if (Mathf.Round (count / 176 * 100) == 85 && !Success.activeSelf) {
 					Invoke ("LoadLevelSpray", 0);
 			}
 		}
@@ -45,7 +45,7 @@ public class hallcolliderscript : MonoBehaviour
 		{
 			AdsManager.Instance.ShowInterstitial();
 			AdsManager.Instance.nativeaddLarge();
-			PlayerPrefs.SetInt("levelsCleared",Application.loadedLevel);
+			PlayerPrefs.SetInt("levelsCleared", Mathf.Max(PlayerPrefs.GetInt("levelsCleared", 0), Application.loadedLevel));
 				Success.SetActive (true);
 				Time.timeScale = 0;
 		}

@@ -157,11 +157,16 @@ public class JobTests {
 		Assert.True (Gone ("Crop88"));
 		for (int i = 89; i <= 173; i++) Do ("hit Harvester Crop" + i);
 		Assert.False (Shown ("Success"));
-		Do ("hit Harvester Crop174");
+		Do ("hit Harvester Crop174", "wait 0.1");
 		Assert.True (Shown ("Success"));
+		Assert.Single (log.ToString ().Split ('\n').Where (l => l == "ad: ShowInterstitial"));
 		Assert.Equal (1, PlayerPrefs.GetInt ("levelsCleared", 0));
 		Do ("click Harvester onClick");
 		Assert.Equal ("trolly", Application.loadedLevelName);
+		PlayerPrefs.SetInt ("levelsCleared", 4);
+		Program.Open ("Level 1");
+		for (int i = 1; i <= 174; i++) Do ("hit Harvester Crop" + i);
+		Assert.Equal (4, PlayerPrefs.GetInt ("levelsCleared", 0));
 	}
 
 	[Fact]
@@ -170,11 +175,16 @@ public class JobTests {
 		for (int i = 1; i <= 148; i++) Do ("hit Player_Tractor Cube" + i);
 		Assert.Equal ("84 % Done !", Get<Text> ("Progress").text);
 		Assert.False (Shown ("Success"));
-		Do ("hit Player_Tractor Cube149");
+		Do ("hit Player_Tractor Cube149", "wait 0.1");
 		Assert.True (Shown ("Success"));
+		Assert.Single (log.ToString ().Split ('\n').Where (l => l == "ad: ShowInterstitial"));
 		Assert.Equal (4, PlayerPrefs.GetInt ("levelsCleared", 0));
 		Do ("click Player_Tractor onClick");
 		Assert.Equal ("Spary", Application.loadedLevelName);
+		PlayerPrefs.SetInt ("levelsCleared", 5);
+		Program.Open ("Level 4");
+		for (int i = 1; i <= 149; i++) Do ("hit Player_Tractor Cube" + i);
+		Assert.Equal (5, PlayerPrefs.GetInt ("levelsCleared", 0));
 	}
 
 	[Fact]
@@ -183,6 +193,9 @@ public class JobTests {
 		Do ("hit Player_Tractor Hall");
 		Assert.True (Shown ("Success"));
 		Assert.Equal (3, PlayerPrefs.GetInt ("levelsCleared", 0));
+		PlayerPrefs.SetInt ("levelsCleared", 4);
+		Do ("hit Player_Tractor Hall");
+		Assert.Equal (4, PlayerPrefs.GetInt ("levelsCleared", 0));
 		Do ("click Player_Tractor onClick");
 		Assert.Equal ("Level 1", Application.loadedLevelName);
 	}
