@@ -98,11 +98,11 @@ public class HarvesterControlFlat : MonoBehaviour
         float temp = Mathf.Lerp(lowSpeedSteerAngel, highSpeedSteerAngel, temp1);
 
         // With no Vertical input the rear wheels brake at decellarationSpeed so the vehicle slows
-        // down.
+        // down, or at 15 while onLeave holds the brake.
         if (!Input.GetButton("Vertical"))
         {
-            WheelRR.brakeTorque = decellarationSpeed;
-            WheelRL.brakeTorque = decellarationSpeed;
+            WheelRR.brakeTorque = isbreak ? 15 : decellarationSpeed;
+            WheelRL.brakeTorque = isbreak ? 15 : decellarationSpeed;
         }
         else
         {

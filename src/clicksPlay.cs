@@ -24,8 +24,7 @@ public class clicksPlay:MonoBehaviour
 
 	void Update()
 	{
-		// paused changes only here, so calling onPause or onPauseExit from elsewhere leaves it as
-		// it was.
+		// Escape flips between onPause and onPauseExit, which keep paused in step for the buttons too.
 		if(Input.GetKeyDown("escape")) 
 		{
 			 
@@ -55,6 +54,7 @@ public class clicksPlay:MonoBehaviour
 		AudioListener.pause = true;
 		pauseImage.SetActive(true);
 		interactive.SetActive (false);
+		paused = true;
 
 		
 	}
@@ -66,6 +66,7 @@ public class clicksPlay:MonoBehaviour
 		interactive.SetActive (true);
 		AudioListener.pause = false;
 		AdsManager.Instance.Nativealargedestroy();
+		paused = false;
 		
 		
 	}

@@ -77,6 +77,7 @@ public class mainmenuScript : MonoBehaviour {
 	}
 	public void onNO(){
         quitdialogue.SetActive(false);
+        quitbool = false;
         AdsManager.Instance.Nativealargedestroy();
     }
 }
