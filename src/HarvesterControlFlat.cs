@@ -92,10 +92,10 @@ public class HarvesterControlFlat : MonoBehaviour
 
 
         //steering (Get_Rigidbody_Speed/(divide by) 50(km/h)         
-        float temp1 = (GetComponent<Rigidbody>().velocity.magnitude / lowestSteerAtSpeed);
+        float speedFactor = (GetComponent<Rigidbody>().velocity.magnitude / lowestSteerAtSpeed);
         // Lerp clamps to [0, 1]: defaults give 10 degrees at rest, 5.5 at speed 25, 1 from speed
         // 50 up.
-        float temp = Mathf.Lerp(lowSpeedSteerAngel, highSpeedSteerAngel, temp1);
+        float currentSteerAngle = Mathf.Lerp(lowSpeedSteerAngel, highSpeedSteerAngel, speedFactor);
 
         // With no Vertical input the rear wheels brake at decellarationSpeed so the vehicle slows
         // down, or at 15 while onLeave holds the brake.
@@ -124,9 +124,9 @@ public class HarvesterControlFlat : MonoBehaviour
             WheelRR.motorTorque = 0;
         }
         //steer car
-        temp = temp * Input.GetAxis("Horizontal");
-        WheelFL.steerAngle = temp;
-        WheelFR.steerAngle = temp;
+        currentSteerAngle = currentSteerAngle * Input.GetAxis("Horizontal");
+        WheelFL.steerAngle = currentSteerAngle;
+        WheelFR.steerAngle = currentSteerAngle;
 
         // Everything below replaces the motor torque and steer angle set above, so RaceFactor and
         // the "Steer" object decide the final values.
@@ -135,8 +135,8 @@ public class HarvesterControlFlat : MonoBehaviour
 
 
         //steering (Get_Rigidbody_Speed/(divide by) 50(km/h)         
-        temp1 = (GetComponent<Rigidbody>().velocity.magnitude / lowestSteerAtSpeed);
-        temp = Mathf.Lerp(lowSpeedSteerAngel, highSpeedSteerAngel, temp1);
+        speedFactor = (GetComponent<Rigidbody>().velocity.magnitude / lowestSteerAtSpeed);
+        currentSteerAngle = Mathf.Lerp(lowSpeedSteerAngel, highSpeedSteerAngel, speedFactor);
 
         if ((currentSpeed < topSpeed) && (currentSpeed > -maxReverseSpeed))
         {
@@ -152,10 +152,10 @@ public class HarvesterControlFlat : MonoBehaviour
         // Requires a "Steer" object with SteeringScriptCS in the scene; it is looked up on every
         // physics step.
         GameObject go = GameObject.Find("Steer");
-        SteeringScriptCS sp = go.GetComponent<SteeringScriptCS>();
-        temp *= sp.GetClampedValue();
-        WheelFL.steerAngle = temp;
-        WheelFR.steerAngle = temp;
+        SteeringScriptCS steering = go.GetComponent<SteeringScriptCS>();
+        currentSteerAngle *= steering.GetClampedValue();
+        WheelFL.steerAngle = currentSteerAngle;
+        WheelFR.steerAngle = currentSteerAngle;
     }
 
     /// <summary>
