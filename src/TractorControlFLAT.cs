@@ -128,8 +128,8 @@ using System.Collections; public class TractorControlFLAT : MonoBehaviour
 		 // Runs every physics step. It needs an object named "Steer" that carries
 		 // SteeringScriptCS.
 		 GameObject obj= GameObject.Find("Steer");
-        SteeringScriptCS clampedValue = obj.GetComponent<SteeringScriptCS> ();
-		currentSteerAngle = currentSteerAngle * clampedValue.GetClampedValue ();
+        SteeringScriptCS steering = obj.GetComponent<SteeringScriptCS> ();
+		currentSteerAngle = currentSteerAngle * steering.GetClampedValue ();
 		 WheelFL.steerAngle = currentSteerAngle;
 		 WheelFR.steerAngle =currentSteerAngle;
 
