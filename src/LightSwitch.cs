@@ -7,20 +7,20 @@ public class LightSwitch : MonoBehaviour {
 
 	}
 	public void Switch (){
-		GameObject[] tagObj = GameObject.FindGameObjectsWithTag ("Spotlight");
-		GameObject tagObj1 = GameObject.FindGameObjectWithTag ("dir");
+		GameObject[] spotlights = GameObject.FindGameObjectsWithTag ("Spotlight");
+		GameObject directionalLight = GameObject.FindGameObjectWithTag ("dir");
 		// Needs at least two "Spotlight" objects or indexing throws; any beyond two are left
 		// alone.
 		for(int i=0; i<=1 ;i++)
 		{
-			if (tagObj [i].GetComponent<Light> ().enabled) 
+			if (spotlights [i].GetComponent<Light> ().enabled) 
 			{
-				tagObj [i].GetComponent<Light> ().enabled = false;
+				spotlights [i].GetComponent<Light> ().enabled = false;
                 // The directional light follows whichever spotlight is toggled last.
-                tagObj1.GetComponent<Light>().intensity = 0.6f;
+                directionalLight.GetComponent<Light>().intensity = 0.6f;
 			} else {
-				tagObj [i].GetComponent<Light> ().enabled = true;
-                tagObj1.GetComponent<Light>().intensity = 0f;
+				spotlights [i].GetComponent<Light> ().enabled = true;
+                directionalLight.GetComponent<Light>().intensity = 0f;
             }
 		}
 
