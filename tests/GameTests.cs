@@ -7,10 +7,10 @@ using Xunit;
 
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-public class JobTests {
+public class GameTests {
 	readonly StringWriter log = new StringWriter ();
 
-	public JobTests () {
+	public GameTests () {
 		string prefs = Path.Combine (Path.GetTempPath (), "farm-test-prefs.txt");
 		Environment.SetEnvironmentVariable ("PLAYERPREFS", prefs);
 		File.Delete (prefs);
